@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using System.Security;
 
 internal partial class Module
@@ -9,36 +10,47 @@ internal partial class Module
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static unsafe _iobuf* fopen(sbyte* p0, sbyte* p1);
 
+    [DllImport("glut")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static unsafe void glutBitmapCharacter(void* p0, int p1);
 
+    [DllImport("GL")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glRasterPos3f(float p0, float p1, float p2);
 
+    [DllImport("GL")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glRectf(float p0, float p1, float p2, float p3);
 
+    [DllImport("GL")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glColor3f(float p0, float p1, float p2);
 
+    [DllImport("glut")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glutPostRedisplay();
 
+    [DllImport("glut")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glutSwapBuffers();
 
+    [DllImport("GLU")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void gluOrtho2D(double p0, double p1, double p2, double p3);
 
+    [DllImport("GL")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glLoadIdentity();
 
+    [DllImport("GL")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glMatrixMode(uint p0);
 
+    [DllImport("GL")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glViewport(int p0, int p1, int p2, int p3);
 
+    [DllImport("GL")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glClear(uint p0);
 
@@ -51,33 +63,43 @@ internal partial class Module
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void abort();
 
+    [DllImport("GL")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glDisable(uint p0);
 
+    [DllImport("GL")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glShadeModel(uint p0);
 
+    [DllImport("GL")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glBlendFunc(uint p0, uint p1);
 
+    [DllImport("GL")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glColorMaterial(uint p0, uint p1);
 
+    [DllImport("GL")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glEnable(uint p0);
 
+    [DllImport("GL")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glClearColor(float p0, float p1, float p2, float p3);
 
+    [DllImport("glut")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glutMainLoop();
 
+    [DllImport("glut")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glutInitWindowPosition(int p0, int p1);
 
+    [DllImport("glut")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glutInitWindowSize(int p0, int p1);
 
+    [DllImport("glut")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glutInitDisplayMode(uint p0);
 
