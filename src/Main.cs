@@ -13,6 +13,8 @@ internal partial class Module
 
     public delegate void PointCallback(int x, int y);
 
+    public delegate void KeyCallback(sbyte key, int x, int y);
+
     public delegate void SpecialCallback(int key, int x, int y);
 
     [DllImport("glut")]
@@ -38,6 +40,10 @@ internal partial class Module
     [DllImport("glut")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static void glutPassiveMotionFunc(PointCallback p0);
+
+    [DllImport("glut")]
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
+    public extern static void glutKeyboardFunc(KeyCallback p0);
 
     [DllImport("glut")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
@@ -74,6 +80,7 @@ internal partial class Module
     public static PointCallback reshape = myReshape;
     public static PointCallback motion = myMouseMotion;
     public static PointCallback passiveMotion = myPassiveMotion;
+    public static KeyCallback keyboard = myKeyboard;
     public static SpecialCallback specialKey = mySpecialKey;
     public static SpecialCallback specialKeyUp = mySpecialKeyUp;
 
@@ -98,6 +105,11 @@ internal partial class Module
         }
     }
 
+    public static void myKeyboard(sbyte key, int x, int y)
+    {
+        beep(key);
+    }
+
     public static unsafe int Main(string[] args)
     {
         int argc = 0;
@@ -112,6 +124,7 @@ internal partial class Module
         glutReshapeFunc(reshape);
         glutMotionFunc(motion);
         glutPassiveMotionFunc(passiveMotion);
+        glutKeyboardFunc(keyboard);
         glutSpecialFunc(specialKey);
         glutSpecialUpFunc(specialKeyUp);
         glutIdleFunc(idle);

@@ -109,6 +109,7 @@ internal partial class Module
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static unsafe int system(sbyte* p0);
 
+    [DllImport("kernel32")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public extern static int Beep(uint p0, uint p1);
 

@@ -43,5 +43,10 @@ xdotool mouseup 1 windowsize "$wid" 400 300
 check "scene: the keys fill the resized window" [ "$(keys 400)" = "$(lit none)" ]
 xdotool mousemove --window "$wid" 332 150
 check "scene: in the resized window the mouse lights the key under it" [ "$(keys 400)" = "$(lit 7)" ]
+xdotool windowfocus "$wid" type aslzj
+sleep 2
+check "keys: a, s, l, z, j sound 500, 1000, 4500, none, 3500 Hz" \
+    [ "$(cat "$out")" = "$(printf 'Beep %s Hz 200 ms\n' 500 1000 4500 3500)" ]
+
 echo "$passed passed, $failed failed"
 [ "$failed" = 0 ]
