@@ -177,7 +177,7 @@ internal partial class Module
     {
         glRasterPos3f(x, y, z);
         for (sbyte* ptr = @string; (*ptr) != 0; ptr++)
-            glutBitmapCharacter(font, (int)(*ptr));
+            glutBitmapCharacter(font, *ptr);
     }
 
     public static void myDisplay()
@@ -237,8 +237,7 @@ internal partial class Module
 
     public static void beep(sbyte key)
     {
-        sbyte b = key;
-        switch (b)
+        switch (key)
         {
             // key 'a'
             case 97:
