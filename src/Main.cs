@@ -115,7 +115,7 @@ internal partial class Module
         int argc = 0;
         glutInit(&argc, null);
         glutInitDisplayMode(2u);
-        glutInitWindowSize(800, 600);
+        glutInitWindowSize(appW, appH);
         glutInitWindowPosition(100, 100);
         glutCreateWindow("Program");
         font = dlsym(dlopen("libglut.so", 1), "glutBitmapHelvetica18");
